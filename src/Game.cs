@@ -505,6 +505,7 @@ public class Game : MonoBehaviour
 
     public void MoveToNextLevel()
     {
+        Application.LoadLevel("level-" + GameConstants.levelNo);
     }
 
     public void ShowRateUsDialog()

@@ -110,6 +110,7 @@ public class MainMenuScript : MonoBehaviour
 
     public void RestoreButton_OnClick(GameObject sender)
     {
+        p.Restore();
     }
 	
 

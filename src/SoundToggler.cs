@@ -3,7 +3,7 @@ using UnityEngine;
 public class SoundToggler : MonoBehaviour {
 
 
-	SoundController SoundTogglerCSharp;
+	SoundControllerCSharp SoundTogglerCSharp;
 
 	private SoundControllerCSharp soundScript;
 
