@@ -82,8 +82,8 @@ public static class Scenes
 		var cam = Cameras();
 		var switcher = Make("SceneSwitcher").AddComponent<SceneSwitcher>();
 		var canvas = Make("Canvas");
-		var removeAds = Make("RemoveAdsButton", canvas);
-		var restore = Make("RestoreButton", canvas);
+		var removeAds = Make("RemoveAdsButton", canvas, active: false);
+		var restore = Make("RestoreButton", canvas, active: false);
 
 		var menu = Make("MainMenuScreen", active: false);
 		var main = menu.AddComponent<MainMenuScript>();

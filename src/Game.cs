@@ -150,6 +150,7 @@ public class Game : MonoBehaviour
         // Adds another handler each time it is called, so repeated calls run CrossButtonClick
         // several times per click.
         objectivesDialog.CrossButton.TouchDown_Click_Event += CrossButtonClick;
+        objectivesDialog.SetActive(true);
         objectivesDialog.SetText(o.GetObjectiveTitle());
         Controllers.SetActive(false);
         // Freezes gameplay while the objective is shown; CrossButtonClick sets it back to 1.

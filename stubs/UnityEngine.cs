@@ -147,8 +147,11 @@ namespace UnityEngine
 			foreach (var o in doomed.ToArray())
 				Remove(o);
 			doomed.Clear();
-			if (pending != null)
+			if (pending != null && scenes.Exists(s => s.Key == pending))
 				Load(pending);
+			else if (pending != null)
+				Debug.Log("No scene registered as " + pending);
+			pending = null;
 		}
 
 		static void Begin(MonoBehaviour b)
