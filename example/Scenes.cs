@@ -60,11 +60,11 @@ public static class Scenes
 		return Make(name, parent).AddComponent<Text>();
 	}
 
-	static Camera Cameras(string hud = "HUDCamera")
+	static Camera Cameras()
 	{
 		slot = 0;
 		Make("ButtonSoundObject").AddComponent<AudioSource>();
-		return Make(hud, tag: "HUDCamera").AddComponent<Camera>();
+		return Make("HUDCamera", tag: "HUDCamera").AddComponent<Camera>();
 	}
 
 	static GameObject ControlsDialog(GameObject parent)
