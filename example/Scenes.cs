@@ -95,7 +95,7 @@ public static class Scenes
 		main.exitBG = Make("ExitBG", menu, active: false);
 		main.removeAdss = removeAds;
 		main.restore = restore;
-		main.p = Make("PurchaseHandler", menu).AddComponent<PurchaseHandler>();
+		main.p = Make("PurchaseHandler").AddComponent<PurchaseHandler>();
 
 		var carScreen = Make("CarSelectionScreen", active: false);
 		var cars = carScreen.AddComponent<CarSelectionScript>();

@@ -1,12 +1,30 @@
+using System.Collections.Generic;
 using UnityEngine;
 using VoxelBusters.NativePlugins;
 
 /// <summary>
 /// Buys and restores the store's products through the billing plug-in, and hands each product
-/// bought to StoreSuccessfullPurchaseEventListener on every object of the loaded scene.
+/// bought to StoreSuccessfullPurchaseEventListener on every object of the loaded scene. The
+/// products bought are kept and handed on again in each scene loaded after, once its Start calls
+/// have run, so that the menu's listeners take a product bought in the Store scene.
 /// </summary>
 public class PurchaseHandler : MonoBehaviour
 {
+	public static readonly List<string> boughtProducts = new List<string>();
+
+	void Start()
+	{
+		Invoke("HandOnBought", 0);
+	}
+
+	void HandOnBought()
+	{
+		foreach (string productId in boughtProducts)
+		{
+			HandOn(productId);
+		}
+	}
+
 	public void Purchase(string id)
 	{
 		// The store's ids and the products that the listeners know them by.
@@ -53,6 +71,10 @@ public class PurchaseHandler : MonoBehaviour
 		Debug.Log("PurchaseHandler: " + productId + " bought " + bought);
 		if (bought)
 		{
+			if (!boughtProducts.Contains(productId))
+			{
+				boughtProducts.Add(productId);
+			}
 			HandOn(productId);
 		}
 	}

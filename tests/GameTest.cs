@@ -16,6 +16,7 @@ public abstract class GameTest : IDisposable
 		PlayerPrefs.DeleteAll();
 		Host.Log.Clear();
 		Billing.Bought.Clear();
+		PurchaseHandler.boughtProducts.Clear();
 		MoPubAds.loaded.Clear();
 		MoPubAds.shown.Clear();
 		MoPubAds.bannerMade = MoPubAds.bannerShown = false;

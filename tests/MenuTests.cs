@@ -255,19 +255,27 @@ public class MenuTests : GameTest
 	}
 
 	[Theory]
-	[InlineData(RuntimePlatform.LinuxPlayer, "BuyCarsButton", ".unlockcars")]
-	[InlineData(RuntimePlatform.LinuxPlayer, "BuyLevelsButton", ".unlockall")]
-	[InlineData(RuntimePlatform.Android, "BuyAllButton", "cpds_.unlockeverything")]
-	[InlineData(RuntimePlatform.IPhonePlayer, "BuyAdsButton", "cpds_.removeads")]
-	public void StoreButtonsBuyTheirProduct(RuntimePlatform platform, string button, string id)
+	[InlineData(RuntimePlatform.LinuxPlayer, 1, "click UnlockAllButton", "BuyCarsButton", ".unlockcars", "car0=1 car1=1 car2=1 unlockcars=1")]
+	[InlineData(RuntimePlatform.LinuxPlayer, 2, "click UnlockAllButton", "BuyLevelsButton", ".unlockall", "unlocked=1 unlockedlevels=10")]
+	[InlineData(RuntimePlatform.Android, 0, "call MainMenuScreen RemoveAdsButton_OnClick", "BuyAllButton", "cpds_.unlockeverything", "car0=1 car1=1 car2=1 car3=1 removeads=1 unlockcars=1 unlocked=1 unlockedlevels=10 unlockeverything=1")]
+	[InlineData(RuntimePlatform.IPhonePlayer, 0, "call MainMenuScreen RemoveAdsButton_OnClick", "BuyAdsButton", "cpds_.removeads", "removeads=1")]
+	public void StoreButtonsBuyTheirProductAndTheMenuTakesIt(RuntimePlatform platform, int screen, string open, string button, string id, string prefs)
 	{
 		Application.platform = platform;
-		Play("Store", "click " + button);
+		GameConstants.lastLevelIndex = screen;
+		Play("MainMenu");
+		string unpaid = Prefs();
+		Run(open, "click " + button, "click BackButton");
 		Assert.True(Logged("PurchaseHandler: " + id + " bought False"));
-		Assert.Equal("", Prefs());
+		Assert.Equal(unpaid, Prefs());
 		Billing.Bought.Add(id);
-		Run("click " + button);
+		Run(open, "click " + button, "click BackButton");
 		Assert.True(Logged("PurchaseHandler: " + id + " bought True"));
+		Assert.Equal(prefs, Prefs());
+		Assert.False(Shown("UnlockAllButton") || Shown("RemoveAdsButton") || Shown("LockSprite"));
+		Assert.Empty(GameObject.FindGameObjectsWithTag("LockSprite"));
+		if (screen == 1)
+			Assert.Equal("0", TextOf("text_price"));
 	}
 
 	[Fact]
