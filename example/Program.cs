@@ -78,7 +78,9 @@ public static class Inputs
 			if (go == null)
 				Console.WriteLine("show: no " + w[1]);
 			else
-				Console.WriteLine("show: " + w[1] + (go.activeInHierarchy ? " shown" : " hidden") + " " + (go.GetComponent<TextMesh>()?.text ?? go.GetComponent<Text>()?.text));
+				Console.WriteLine("show: " + w[1] + (go.activeInHierarchy ? " shown" : " hidden") + " " + (go.GetComponent<TextMesh>()?.text ?? go.GetComponent<Text>()?.text)
+					+ string.Format(CultureInfo.InvariantCulture, " at {0},{1} turned {2}", go.transform.position.x, go.transform.position.y, go.transform.eulerAngles.y)
+					+ (go.GetComponent<AudioSource>() != null ? " volume " + go.GetComponent<AudioSource>().volume.ToString(CultureInfo.InvariantCulture) : ""));
 			break;
 		case "prefs":
 			foreach (var pref in PlayerPrefs.All)

@@ -85,6 +85,7 @@ namespace UnityEngine
 			{
 				building = false;
 			}
+			Debug.Log("Loaded " + name);
 			foreach (var b in components.OfType<MonoBehaviour>().ToArray())
 				Sync(b);
 		}
