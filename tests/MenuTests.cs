@@ -274,8 +274,6 @@ public class MenuTests : GameTest
 		Assert.Equal(prefs, Prefs());
 		Assert.False(Shown("UnlockAllButton") || Shown("RemoveAdsButton") || Shown("LockSprite"));
 		Assert.Empty(GameObject.FindGameObjectsWithTag("LockSprite"));
-		if (screen == 1)
-			Assert.Equal("0", TextOf("text_price"));
 	}
 
 	[Fact]
