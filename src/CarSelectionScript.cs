@@ -42,12 +42,16 @@ public class CarSelectionScript : MonoBehaviour {
 		if(Cars != null){
 			for(int i=0; i<Cars.Length; i++){
 				Cars[i].gameObject.SetActive(false);
+				CarSpecs[i].gameObject.SetActive(false);
 				}
 			
 			Cars[selectedIndex].gameObject.SetActive(true);
+			CarSpecs[selectedIndex].gameObject.SetActive(true);
 			if(NextCarButton) {
 				NextCarButton.gameObject.SetActive(true);
 				PreviousCarButton.gameObject.SetActive(false);
+				SelectButton.gameObject.SetActive(true);
+				text_price.text = PriceArray[selectedIndex] + "";
 			}
 			if(LockSprite!=null){
 				LockSprite.gameObject.SetActive(false);

@@ -335,14 +335,13 @@ public class Game : MonoBehaviour
         o.NextLevel();
         GameConstants.isGameOver = true;
         int value = (GameConstants.levelNo + 1);
-        // Both unlock and cash are saved only when a new level is unlocked; replaying an unlocked
-        // level does not persist its cash.
+        // The unlock is saved only when a new level is reached; the cash is saved on every win.
         if (PlayerPrefs.GetInt("unlockedlevels") < value)
         {
             PlayerPrefs.SetInt("unlockedlevels", value);
-            PlayerPrefs.SetInt("totalcash", GameConstants.totalCash);
-            PlayerPrefs.Save();
         }
+        PlayerPrefs.SetInt("totalcash", GameConstants.totalCash);
+        PlayerPrefs.Save();
 
         Controllers.SetActive(false);
         Debug.Log("loaded Level: " + GameConstants.levelNo);
@@ -439,6 +438,7 @@ public class Game : MonoBehaviour
 
     public void ResumeButtonClickListener(GameObject sender)
     {
+        pause = false;
         pauseDialog.SetActive(false);
         Controllers.SetActive(true);
         Time.timeScale = 1;
@@ -476,12 +476,16 @@ public class Game : MonoBehaviour
         }
         pause = false;
         Debug.Log("Into LevelEnd");
-        // Restart resets state and the timer in place without reloading the scene.
+        // Restart resets state, the clock and the timer in place without reloading the scene.
         gameoverDialog.controlDialog.SetActive(true);
         Time.timeScale = 1;
         GameConstants.Reset();
+        GameConstants.totalCash = PlayerPrefs.GetInt("totalcash", 0);
         currentCash = 0;
+        mm = 5;
+        ss = 1;
         gameTimer.reset();
+        gameTimer.StartTimer();
     }
 
     public void NextButtonClickListener(GameObject sender)
@@ -489,10 +493,10 @@ public class Game : MonoBehaviour
         Time.timeScale = 1;
         GameConstants.Reset();
         GameConstants.levelNo++;
-        // Clamps to totalLevels, one past the last zero-based index.
+        // Clamps to totalLevels - 1, the last zero-based index.
         if (GameConstants.levelNo >= GameConstants.totalLevels)
         {
-            GameConstants.levelNo = GameConstants.totalLevels;
+            GameConstants.levelNo = GameConstants.totalLevels - 1;
         }
         gameTimer.reset();
         MoveToNextLevel();

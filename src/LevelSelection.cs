@@ -341,7 +341,9 @@ public class LevelSelection : MonoBehaviour
 		
 		oldPoint = Input.mousePosition.x;
 		
-		GameObject.Find ("ButtonSoundObject").GetComponent<AudioSource> ().Play ();
+		// Only the press itself clicks; OnMouseDrag calls this again on every drag frame.
+		if (Input.GetMouseButtonDown (0))
+			GameObject.Find ("ButtonSoundObject").GetComponent<AudioSource> ().Play ();
 		
 	}
 	

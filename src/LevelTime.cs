@@ -35,7 +35,7 @@ public class LevelTime : MonoBehaviour
 
         string str = string.Empty;
 
-        // Hours show only above 3600 s, and minutes only above 60 s. Example: 300 s shows "5:0".
+        // Hours show only above 3600 s, and minutes only above 60 s. Example: 300 s shows "5:00".
         if (hours > 1f)
         {
             str = str+(int) hours+":";
@@ -45,7 +45,7 @@ public class LevelTime : MonoBehaviour
             str = str + (int)minutes + ":";
         }
 
-        str = str + (int)seconds;
+        str = str + ((int)seconds).ToString("00");
 	    textMesh.text = str;
     }
 

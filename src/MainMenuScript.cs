@@ -171,8 +171,8 @@ public class MainMenuScript : MonoBehaviour
         // disabled, and only if the button exists.
         if (GameConstants.isRestoreButtonDisabled())
             if (Application.platform == RuntimePlatform.IPhonePlayer)
-                if (restoreButton)
-                    restoreButton.gameObject.SetActive(false);
+                if (restore)
+                    restore.SetActive(false);
 
 
     }

@@ -64,8 +64,11 @@ public class HudTests : GameTest
 	[Fact]
 	public void PausedRestartResetsInPlaceAndShowsControls()
 	{
-		Play("level-1", "wait 10", "click PauseButton", "click PauseRestartButton");
+		PlayerPrefs.SetInt("totalcash", 500);
+		Play("level-1", "wait 70", "click PauseButton", "click PauseRestartButton");
 		Assert.Equal("level-1", Loaded);
+		Assert.Equal("5:1", TextOf("text_gametime"));
+		Assert.Equal(500, GameConstants.totalCash);
 		Assert.True(Shown("ControlsDialog"));
 		Assert.Equal(1, Time.timeScale);
 		Assert.Contains(EndAd, MoPubAds.shown);
@@ -85,13 +88,16 @@ public class HudTests : GameTest
 		Assert.True(Shown("HeadLight"));
 	}
 
-	[Fact]
-	public void MissionCompleteSavesCashAndShowsTheResult()
+	[Theory]
+	[InlineData(0, 1)]
+	[InlineData(5, 5)]
+	public void MissionCompleteSavesCashAndShowsTheResult(int unlocked, int unlockedAfter)
 	{
 		PlayerPrefs.SetInt("totalcash", 500);
+		PlayerPrefs.SetInt("unlockedlevels", unlocked);
 		Play("level-1", "wait 10", "call Game SetCash 50", "call Game MissionComplete");
 		Assert.Equal(550, PlayerPrefs.GetInt("totalcash"));
-		Assert.Equal(1, PlayerPrefs.GetInt("unlockedlevels"));
+		Assert.Equal(unlockedAfter, PlayerPrefs.GetInt("unlockedlevels"));
 		Assert.True(Shown("caption_levelcomplete"));
 		Assert.Equal("4:51", TextOf("time"));
 		Assert.Equal("50", TextOf("cash"));
@@ -141,6 +147,9 @@ public class HudTests : GameTest
 		Assert.Equal(6, GameConstants.levelNo);
 		Assert.Equal("level-6", Loaded);
 		Assert.Equal("Level 7", TextOf("LevelNo"));
+		GameConstants.levelNo = 9;
+		Run("call Game NextButtonClickListener");
+		Assert.Equal("level-9", Loaded);
 	}
 
 	[Fact]

@@ -161,10 +161,14 @@ public class MenuTests : GameTest
 	public void CarScreenBackAndUnlockAllButtons()
 	{
 		GameConstants.lastLevelIndex = 1;
-		Play("MainMenu", "click BackButton");
+		Play("MainMenu", "click NextButton", "click BackButton");
 		Assert.True(Shown("MainMenuScreen"));
 		Assert.False(Shown("CarSelectionScreen"));
-		Run("click PlayButton", "click UnlockAllButton");
+		Run("click PlayButton");
+		Assert.True(Shown("Car0") && Shown("CarSpecs0") && Shown("SelectButton"));
+		Assert.False(Shown("CarSpecs1"));
+		Assert.Equal("0", TextOf("text_price"));
+		Run("click UnlockAllButton");
 		Assert.Equal("Store", Loaded);
 		Assert.Equal(1, GameConstants.lastLevelIndex);
 	}
